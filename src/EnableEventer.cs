@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+
+public class EnableEventer : MonoBehaviour
+{
+    public UnityEvent enableEvent;
+
+    private void OnEnable()
+    {
+        enableEvent?.Invoke();
+    }
+}
