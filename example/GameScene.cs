@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public class GameScene
 {
     public const int ItemLayer = 6;
-    static GameObject root;
+    readonly GameObject root;
     readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
     public Camera mainCam;
@@ -31,9 +31,12 @@ public class GameScene
 
     public GameScene()
     {
-        if (root != null)
+        foreach (GameObject go in Object.FindObjectsOfType(typeof(GameObject)))
         {
-            Object.Destroy(root); // the last scene goes, as when Unity loads another
+            if (go.transform.parent == null)
+            {
+                Object.Destroy(go); // the last scene goes, as when Unity loads another
+            }
         }
         root = new GameObject("Scene");
         root.SetActive(false);
