@@ -20,7 +20,7 @@ public class GameTests
         Assert.Same(scene.baseClothes, inventory.uiClothesPopup.uiSlotList[0].slot.itemInfo);
         Assert.Equal(ItemKind.C_Nomarl, inventory.nowClothes);
         Assert.Equal(new[] { true, false, false, false, false }, scene.player.clothes.Select(c => c.activeSelf));
-        Assert.True(inventory.wallToilet.activeSelf && inventory.wallCook.activeSelf && inventory.wallHide.activeSelf);
+        Assert.Equal(new[] { true, true, true }, Walls(scene));
         var board = scene.quests.uiQuestParent.transform;
         Assert.Equal(scene.quests.questList.Count, board.childCount);
         for (int i = 0; i < board.childCount; i++)
@@ -45,6 +45,8 @@ public class GameTests
     }
 
     static int Worn(GameScene scene) => Array.FindIndex(scene.player.clothes, c => c.activeSelf);
+
+    static bool[] Walls(GameScene scene) => new[] { scene.inventory.wallToilet, scene.inventory.wallCook, scene.inventory.wallHide }.Select(w => w.activeSelf).ToArray();
 
     static UnityEvent Logs(List<string> log, string entry)
     {
@@ -131,16 +133,16 @@ public class GameTests
         scene.ClickSlot(inventory.uiClothesPopup.uiSlotList[2]);
         Assert.Equal(ItemKind.C_Woman, inventory.nowClothes);
         Assert.Equal(3, Worn(scene));
-        Assert.Equal(new[] { false, true, true }, new[] { inventory.wallToilet, inventory.wallCook, inventory.wallHide }.Select(w => w.activeSelf));
+        Assert.Equal(new[] { false, true, true }, Walls(scene));
         Assert.True(toiletClick.isEnable);
 
         inventory.changeCloths(ItemKind.C_Chef);
         Assert.Equal(2, Worn(scene));
-        Assert.Equal(new[] { true, false, true }, new[] { inventory.wallToilet, inventory.wallCook, inventory.wallHide }.Select(w => w.activeSelf));
+        Assert.Equal(new[] { true, false, true }, Walls(scene));
         Assert.False(toiletClick.isEnable);
         inventory.changeCloths(ItemKind.C_Guard);
         Assert.Equal(1, Worn(scene));
-        Assert.Equal(new[] { true, true, false }, new[] { inventory.wallToilet, inventory.wallCook, inventory.wallHide }.Select(w => w.activeSelf));
+        Assert.Equal(new[] { true, true, false }, Walls(scene));
         scene.ClickSlot(inventory.uiClothesPopup.uiSlotList[1]);
         Assert.Equal(4, Worn(scene));
     }
