@@ -20,11 +20,10 @@ public class GameScene
     public InventoryManager inventory;
     public QuestManager quests;
     public Player player;
-    public ItemInfo baseClothes, hellmet, mopHead, generalHead, glasses, woman;
+    public ItemInfo baseClothes, hellmet, mopHead, generalHead, woman;
     public ClickEventer[] pickups; // Hellmet, MopHead, glasses, woman
     public Event_Quest general, koopa, toilet;
     public Animator generalAnimator;
-    public AnimetorEventer generalAnimEventer;
     public CountEventer questCounter;
     public TimeLinePlayer cutscene;
     public Tel tel;
@@ -57,7 +56,7 @@ public class GameScene
         hellmet = Item("Hellmet", ItemKind.Hellmet, ItemType.Item, "낡은 헬멧");
         mopHead = Item("MopHead", ItemKind.MopHead, ItemType.Item, "대걸레 머리");
         generalHead = Item("GeneralHead", ItemKind.GeneralHead, ItemType.Item, "장군님의 머리");
-        glasses = Item("Glasses", ItemKind.C_Glasses, ItemType.Clothes, "두꺼운 안경");
+        var glasses = Item("Glasses", ItemKind.C_Glasses, ItemType.Clothes, "두꺼운 안경");
         woman = Item("Woman", ItemKind.C_Woman, ItemType.Clothes, "여자 옷");
 
         var manager = Make("InventoryManager", root.transform);
@@ -96,7 +95,7 @@ public class GameScene
         // 장군: 장군 머리를 주면 성공, 애니메이션 이벤트로 퀘스트 끝
         general = Character("General", QuestKind.General, "장군님께 머리를 찾아드리자", 0);
         generalAnimator = general.gameObject.AddComponent<Animator>();
-        generalAnimEventer = general.gameObject.AddComponent<AnimetorEventer>();
+        var generalAnimEventer = general.gameObject.AddComponent<AnimetorEventer>();
         generalAnimEventer.eventList.Add(new AnimetorEventer.EventInfo { eventTag = "QuestEnd", eventCall = On(general.questEnd) });
         general.successEvent = On(inventory.selectSlotUse, inventory.uiInvenPopup.uiUpdate, () => generalAnimEventer.triggerCall("Success"));
 
