@@ -21,14 +21,14 @@ public class InvenParent
             }
             return false;
         };
-        var clickSlot = Find(check);
+        var emptySlot = Find(check);
 
-        if (clickSlot == null)
+        if (emptySlot == null)
         {
-            clickSlot = AddEmpty();
+            emptySlot = AddEmpty();
         }
 
-        clickSlot.itemInfo = itemInfo;
+        emptySlot.itemInfo = itemInfo;
     }
 
     public void RemoveItem(ItemInfo itemInfo)
